@@ -121,6 +121,7 @@ public class GameOverManager : MonoBehaviour
         {
             PlayerPrefs.SetInt("BestScore", GM.getScore());
             isBestScore = true;
+            PopUpshareScore[0].SetActive(isBestScore);
             SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(leaderBoardIDIOS, PlayerPrefs.GetInt("BestScore"));
         }
     }

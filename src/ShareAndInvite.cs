@@ -69,6 +69,7 @@ public class ShareAndInvite : MonoBehaviour {
 	}
 
 	public void callBackPostPhoto(FBResult result){
+		StartCoroutine(delayTakeSC());
 	}
 
 	public void InviteToFriend(){
