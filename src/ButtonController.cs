@@ -1142,9 +1142,9 @@ public class ButtonController : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		PausePopUp.SetActive(false);
+		GM1.stopEnemy = false;
 		GM1.XuatHienEnemy();
 		GM1.ready = true;
-		GM1.stopEnemy = false;
 	}
 
 	private IEnumerator Resuming()
