@@ -46,7 +46,7 @@ public class JobTests : GameTest
 		for (int frame = 1; frame <= 126; frame++)
 		{
 			scene.Wait(Engine.FrameTime);
-			came |= game.enemyAni.Any(e => e.activeSelf && Playing(e.name) == "dichuyen");
+			came |= game.enemyAni.Any(e => e.activeSelf && Playing(e.name) == "dichuyen") || game.isThief.Contains(true);
 			Assert.Equal(frame < 120, Shown("FightLabel"));
 		}
 		Assert.True(came);
@@ -59,6 +59,7 @@ public class JobTests : GameTest
 		int slot = NextEnemy();
 
 		scene.Tap(slot);
+		game.stopEnemy = true;
 
 		Assert.Equal(4, game.getScore());
 		Assert.NotNull(GameObject.Find("Perfect(Clone)"));

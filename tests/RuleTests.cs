@@ -33,18 +33,19 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void TwoTapsTogetherPairTheirShotAndOneTapPlaysItsOwn()
+	public void OneTapPlaysItsOwnShotAndTwoTapsTogetherPairTheirs()
 	{
-		StartRound();
-		scene.Tap(5);
-		scene.Wait(0.05f);
-		Assert.Equal("25", Playing("StickFU"));
-
-		scene.Wait(1.2f);
-		Assert.Equal("Idle", Playing("StickFU"));
+		scene.Run("click NGUI PlayOnModeSelect");
 		scene.Tap(3);
 		scene.Wait(0.05f);
 		Assert.Equal("30", Playing("StickFU"));
+
+		scene.Wait(1);
+		Assert.Equal("Idle", Playing("StickFU"));
+		scene.Tap(2);
+		scene.Tap(5);
+		scene.Wait(0.05f);
+		Assert.Equal("25", Playing("StickFU"));
 	}
 
 	[Fact]
