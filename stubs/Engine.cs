@@ -18,12 +18,13 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static bool loaded;
 
+		static double clock;
+		static int frame;
+
 		/// <summary>
 		/// The scene's objects, shown or hidden, in scene order.
 		/// </summary>
 		public static IReadOnlyList<GameObject> Objects => objects;
-		static double clock;
-		static int frame;
 
 		class Routine
 		{
