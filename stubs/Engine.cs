@@ -17,7 +17,6 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static bool loaded;
-
 		static double clock;
 		static int frame;
 
