@@ -24,6 +24,8 @@ public class EnemySpin : MonoBehaviour
 	public GameObject[] thief;
 	public GameObject[] button;
 	GameManager GM;
+	// The handlers that OnEnable adds, taken off again in OnDisable.
+	Spine.AnimationState.StartEndDelegate onEnd, onStart;
 
 	void Awake()
 	{
@@ -48,6 +50,8 @@ public class EnemySpin : MonoBehaviour
 
 	void OnDisable()
 	{
+		EnemyAni.state.End -= onEnd;
+		EnemyAni.state.Start -= onStart;
 	}
 
 	void enableButton()
@@ -87,7 +91,7 @@ public class EnemySpin : MonoBehaviour
 			EnemyAni.state.SetAnimation (0, "dichuyen", false);
 			
 			//BIẾN SỰ KIỆN: LÀM GÌ KHI EVENT XẢY RA, XÂY DỰNG FUNCITON LÀ DÙNG LAMMBDA 
-			EnemyAni.state.End += delegate(Spine.AnimationState state, int arg2) {
+			EnemyAni.state.End += onEnd = delegate(Spine.AnimationState state, int arg2) {
 				// The end of "dichuyen" stops the walk. The end of either death clip hides the
 				// enemy and its button.
 				if(state.GetCurrent(arg2).Animation.Name == "dichuyen")
@@ -125,7 +129,7 @@ public class EnemySpin : MonoBehaviour
 			//BUILD YOUR STATEMENT Ở ĐÂY , SỬ DỤNG CHỨC NĂNG SWICH STATEMENT DÙNG TEN ANIMATION ĐỂ 
 			//SWIMG CASE VÀ LÀM CÔNG VIẸC TƯÔNG ỨNG
 			
-			EnemyAni.state.Start += delegate(Spine.AnimationState state, int arg2) {
+			EnemyAni.state.Start += onStart = delegate(Spine.AnimationState state, int arg2) {
 				
 				switch(state.GetCurrent(arg2).Animation.Name)
 				{

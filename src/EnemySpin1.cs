@@ -22,6 +22,8 @@ public class EnemySpin1 : MonoBehaviour {
     public GameObject[] thief;
     public GameObject[] button;
     private float moveSpeed = 3.6f;
+    // The handlers that OnEnable adds, taken off again in OnDisable.
+    Spine.AnimationState.StartEndDelegate onEnd, onStart;
     #endregion 
     void Awake () {
         GM = gameManager.GetComponent<GameManager>();
@@ -45,7 +47,8 @@ public class EnemySpin1 : MonoBehaviour {
     }
     void OnDisable()
     {
-     
+        EnemyAni.state.End -= onEnd;
+        EnemyAni.state.Start -= onStart;
     }
     #region Button
     /// <summary>
@@ -102,7 +105,7 @@ public class EnemySpin1 : MonoBehaviour {
       
         // When "dichuyen" ends, movement stops. When either death animation ends, the enemy
         // deactivates and its button is hidden.
-        EnemyAni.state.End += delegate  (Spine.AnimationState state, int trackIndex)
+        EnemyAni.state.End += onEnd = delegate  (Spine.AnimationState state, int trackIndex)
         {
             if (state.GetCurrent(trackIndex).animation.name == "dichuyen")
             {
@@ -142,7 +145,7 @@ public class EnemySpin1 : MonoBehaviour {
 
         // Reacts when a queued animation begins. "ban" ends the run unless die is set, and the
         // taunt loops play their laugh sounds.
-        EnemyAni.state.Start += delegate (Spine.AnimationState state, int trackIndex)
+        EnemyAni.state.Start += onStart = delegate (Spine.AnimationState state, int trackIndex)
         {
             switch (state.GetCurrent(trackIndex).animation.name)
             {

@@ -14,6 +14,7 @@ public class LeaderboardEntry : MonoBehaviour
 	
 	void Start()
 	{
+		Rank.text = Rankstring;
 		UserName.text = UserNamestring;
 		Score.text = Scorestring;
 

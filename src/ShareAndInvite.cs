@@ -61,6 +61,7 @@ public class ShareAndInvite : MonoBehaviour {
 		texture.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
 		texture.Apply();
 		var screenshot = texture.EncodeToPNG();
+		Destroy(texture);
 		
 		var w = new WWWForm();
 		w.AddBinaryData("image", screenshot, "InteractiveConsole.png");
@@ -92,7 +93,8 @@ public class ShareAndInvite : MonoBehaviour {
 		if (result != null)
 		{
 			var responseObject = Json.Deserialize(result.Text) as Dictionary<string, object>;
-			var to = (IEnumerable<object>)responseObject["to"];
+			// A cancelled or failed request has no "to", which counts as no friend invited.
+			var to = responseObject != null && responseObject.ContainsKey("to") ? (IEnumerable<object>)responseObject["to"] : new object[0];
 			// The outcome depends on whether five or more friends were invited.
 			if (to.Count() >= 5)
 			{

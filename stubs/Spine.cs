@@ -18,8 +18,6 @@ public class SkeletonAnimation : MonoBehaviour
 
 namespace Spine
 {
-	public delegate void StartEndDelegate(AnimationState state, int trackIndex);
-
 	public class Animation
 	{
 		public string name;
@@ -66,6 +64,8 @@ namespace Spine
 	/// </summary>
 	public class AnimationState
 	{
+		public delegate void StartEndDelegate(AnimationState state, int trackIndex);
+
 		public const float Duration = 1;
 
 		readonly Dictionary<int, List<TrackEntry>> tracks = new Dictionary<int, List<TrackEntry>>();

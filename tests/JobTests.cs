@@ -332,6 +332,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void ALeaderboardRowShowsItsPlayer()
 	{
+		Assert.Equal("1", Text("EntryRank"));
 		Assert.Equal("Stick Player", Text("EntryName"));
 		Assert.Equal("120", Text("EntryScore"));
 		var picture = scene["EntryPicture"].GetComponent<UITexture>().mainTexture;

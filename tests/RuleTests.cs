@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -46,6 +47,26 @@ public class RuleTests : GameTest
 		scene.Tap(5);
 		scene.Wait(0.05f);
 		Assert.Equal("25", Playing("StickFU"));
+	}
+
+	[Theory]
+	[InlineData(2)]
+	[InlineData(5)]
+	public void AnEnemyShownAgainWhileDyingComesBackAndEndsTheRunOnce(int slot)
+	{
+		StartRound();
+		scene["Enemy" + NextEnemy()].SetActive(false);
+		game.stopEnemy = true;
+		var enemy = scene["Enemy" + slot];
+		enemy.SetActive(true);
+		scene.Tap(slot);
+
+		enemy.SetActive(false);
+		enemy.SetActive(true);
+		scene.Wait(8);
+
+		Assert.True(Shown("GameOver"));
+		Assert.True(Regex.Matches(output.ToString(), "DIE ROI KU").Count <= 1);
 	}
 
 	[Fact]
