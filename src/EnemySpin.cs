@@ -91,20 +91,20 @@ public class EnemySpin : MonoBehaviour
 			EnemyAni.state.SetAnimation (0, "dichuyen", false);
 			
 			//BIẾN SỰ KIỆN: LÀM GÌ KHI EVENT XẢY RA, XÂY DỰNG FUNCITON LÀ DÙNG LAMMBDA 
-			EnemyAni.state.End += onEnd = delegate(Spine.AnimationState state, int arg2) {
+			EnemyAni.state.End += onEnd = delegate(Spine.AnimationState state, int trackIndex) {
 				// The end of "dichuyen" stops the walk. The end of either death clip hides the
 				// enemy and its button.
-				if(state.GetCurrent(arg2).Animation.Name == "dichuyen")
+				if(state.GetCurrent(trackIndex).Animation.Name == "dichuyen")
 				{
 					ban = false;
 				}
 				
-				if(state.GetCurrent(arg2).Animation.Name == "chet")
+				if(state.GetCurrent(trackIndex).Animation.Name == "chet")
 				{
 					this.gameObject.SetActive(false);
 				    disableButton();
 				}
-				if(state.GetCurrent(arg2).Animation.Name == "chet1")
+				if(state.GetCurrent(trackIndex).Animation.Name == "chet1")
 				{
 					this.gameObject.SetActive(false);
 				    disableButton();
@@ -129,9 +129,9 @@ public class EnemySpin : MonoBehaviour
 			//BUILD YOUR STATEMENT Ở ĐÂY , SỬ DỤNG CHỨC NĂNG SWICH STATEMENT DÙNG TEN ANIMATION ĐỂ 
 			//SWIMG CASE VÀ LÀM CÔNG VIẸC TƯÔNG ỨNG
 			
-			EnemyAni.state.Start += onStart = delegate(Spine.AnimationState state, int arg2) {
+			EnemyAni.state.Start += onStart = delegate(Spine.AnimationState state, int trackIndex) {
 				
-				switch(state.GetCurrent(arg2).Animation.Name)
+				switch(state.GetCurrent(trackIndex).Animation.Name)
 				{
 				case "ban" :
 					// die is set by EnemyDie. Once the player has shot, the start of "ban" no

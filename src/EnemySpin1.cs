@@ -107,17 +107,17 @@ public class EnemySpin1 : MonoBehaviour {
         // deactivates and its button is hidden.
         EnemyAni.state.End += onEnd = delegate  (Spine.AnimationState state, int trackIndex)
         {
-            if (state.GetCurrent(trackIndex).animation.name == "dichuyen")
+            if (state.GetCurrent(trackIndex).Animation.Name == "dichuyen")
             {
                 ban = false;
                 
             }
-            if (state.GetCurrent(trackIndex).animation.name == "chet")
+            if (state.GetCurrent(trackIndex).Animation.Name == "chet")
                 {
                 gameObject.SetActive(false);
                     disableButton();
                 }
-            if (state.GetCurrent(trackIndex).animation.name == "chet1")
+            if (state.GetCurrent(trackIndex).Animation.Name == "chet1")
             {
                 gameObject.SetActive(false);
                 disableButton();
@@ -147,7 +147,7 @@ public class EnemySpin1 : MonoBehaviour {
         // taunt loops play their laugh sounds.
         EnemyAni.state.Start += onStart = delegate (Spine.AnimationState state, int trackIndex)
         {
-            switch (state.GetCurrent(trackIndex).animation.name)
+            switch (state.GetCurrent(trackIndex).Animation.Name)
             {
                 case "ban":
                     if (!die)
@@ -295,7 +295,7 @@ public class EnemySpin1 : MonoBehaviour {
     void Event(Spine.AnimationState state, int trackIndex, Spine.Event e)
     {
       
-        Debug.Log(trackIndex + " " + (object)state.GetCurrent(trackIndex) + ": event " + (object)e + ", " + e.Int);
+        Debug.Log(trackIndex + " " + state.GetCurrent(trackIndex) + ": event " + e + ", " + e.Int);
     }
    
 

@@ -20,14 +20,14 @@ namespace Spine
 {
 	public class Animation
 	{
-		public string name;
+		internal string name;
 
 		public string Name => name;
 	}
 
 	public class TrackEntry
 	{
-		public Animation animation;
+		internal Animation animation;
 		internal bool loop;
 		internal float delay;
 		internal float time;
