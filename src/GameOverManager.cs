@@ -34,7 +34,7 @@ public class GameOverManager : MonoBehaviour
     #region
     public GameObject worldRank;
     public GameObject worldRankShadow;
-    long s;
+    long rank;
     #endregion
     #region Best Score
     public Boolean isBestScore;
@@ -60,7 +60,7 @@ public class GameOverManager : MonoBehaviour
         // Rank is read right after submitting. It stays 0 until the service answers, so Update
         // keeps polling.
         SA_Singleton<UM_GameServiceManager>.instance.SubmitScore(leaderBoardIDIOS, PlayerPrefs.GetInt("BestScore"));
-        s = SA_Singleton<UM_GameServiceManager>.instance.GetCurrentPlayerRank(leaderBoardIDIOS);
+        rank = SA_Singleton<UM_GameServiceManager>.instance.GetCurrentPlayerRank(leaderBoardIDIOS);
         // The next run starts in tutorial mode.
         GM.instruction = 0;
     }
@@ -69,22 +69,22 @@ public class GameOverManager : MonoBehaviour
     {
         // Runs before the labels so a new record shows on the same frame.
         HighScore();
-        s = SA_Singleton<UM_GameServiceManager>.instance.GetCurrentPlayerRank(leaderBoardIDIOS);
+        rank = SA_Singleton<UM_GameServiceManager>.instance.GetCurrentPlayerRank(leaderBoardIDIOS);
         scoreGameOver.GetComponent<UILabel>().text = "SCORE: " + GM.getScore();
         scoreGameOverShadow.GetComponent<UILabel>().text = "SCORE: " + GM.getScore();
         bestScore.GetComponent<UILabel>().text = "BEST SCORE: " + PlayerPrefs.GetInt("BestScore");
         bestScoreShadow.GetComponent<UILabel>().text = "BEST SCORE: " + PlayerPrefs.GetInt("BestScore");
         coins.GetComponent<UILabel>().text = "YOU GOT " + PlayerPrefs.GetInt("CoinsEarnedInThisTurn") + " COINS";
         coinsShadow.GetComponent<UILabel>().text = "YOU GOT " + PlayerPrefs.GetInt("CoinsEarnedInThisTurn") + " COINS";
-        if (s==0)
+        if (rank==0)
         {
             worldRank.GetComponent<UILabel>().text = "WORLD RANK: CALCULATING...";
             worldRankShadow.GetComponent<UILabel>().text = "WORLD RANK: CALCULATING...";
         }
         else
         {
-            worldRank.GetComponent<UILabel>().text = "WORLD RANK: " + s;
-            worldRankShadow.GetComponent<UILabel>().text = "WORLD RANK: " + s;
+            worldRank.GetComponent<UILabel>().text = "WORLD RANK: " + rank;
+            worldRankShadow.GetComponent<UILabel>().text = "WORLD RANK: " + rank;
         }
 
     }
