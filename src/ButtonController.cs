@@ -102,7 +102,7 @@ public class ButtonController : MonoBehaviour
 
 	public bool hitmiss;
 
-	private int x;
+	private int shownButton;
 
 	public bool tutorial;
 
@@ -228,7 +228,7 @@ public class ButtonController : MonoBehaviour
 	/// </summary>
 	public void BuyGun()
 	{
-		x = 1;
+		shownButton = 1;
 		// The key is the stored weapon name itself, so each weapon gets its own ownership flag.
 		PlayerPrefs.SetInt(PlayerPrefs.GetString("Bought"), 1);
 		Button();
@@ -237,12 +237,12 @@ public class ButtonController : MonoBehaviour
 
 	private void Button()
 	{
-		// Leaves exactly one button active, the one at index x.
+		// Leaves exactly one button active, the one at index shownButton.
 		for (int i = 0; i < buttonInModeSelect.Length; i++)
 		{
-			if (i == x)
+			if (i == shownButton)
 			{
-				buttonInModeSelect[x].SetActive(true);
+				buttonInModeSelect[shownButton].SetActive(true);
 			}
 			else
 			{

@@ -11,7 +11,7 @@ public class Selectgun : MonoBehaviour {
 	public GameObject GameManager;
 	private PlayerController PC;
 	private ButtonController bc;
-	private int x=0;
+	private int shownButton=0;
 
 	private SoundManager soundManager;
 
@@ -144,28 +144,28 @@ public class Selectgun : MonoBehaviour {
 		// not owned.
 		PlayerPrefs.SetString ("Bought", this.gameObject.name);
 
-		// x indexes bc.buttonInModeSelect: 1 when owned, 0 when unowned and under 1000 coins, 5
-		// when unowned with at least 1000 coins; the array must have at least 6 entries.
+		// shownButton indexes bc.buttonInModeSelect: 1 when owned, 0 when unowned and under 1000
+		// coins, 5 when unowned with at least 1000 coins; the array must have at least 6 entries.
 		if (PlayerPrefs.GetInt (this.gameObject.name) == 1) {
-			x = 1;
+			shownButton = 1;
 		}
 		if (PlayerPrefs.GetInt (this.gameObject.name) == 0) {
 			if(PlayerPrefs.GetInt("Coins") < 1000) {
-				x = 0;
+				shownButton = 0;
 			}
 			else {
-				x = 5;
+				shownButton = 5;
 			}
 		}	
 		Button ();
 	}
 	/// <summary>
-	/// Shows only the button at index x and hides the rest.
+	/// Shows only the button at index shownButton and hides the rest.
 	/// </summary>
 	void Button() {
 		for(int i=0; i<bc.buttonInModeSelect.Length; i++) {
-			if(i == x) {
-				bc.buttonInModeSelect[x].SetActive(true);
+			if(i == shownButton) {
+				bc.buttonInModeSelect[shownButton].SetActive(true);
 			}
 			else bc.buttonInModeSelect[i].SetActive(false);
 		}
