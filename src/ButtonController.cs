@@ -463,8 +463,8 @@ public class ButtonController : MonoBehaviour
 	{
 		for (int i = 0; i < Input.touchCount; i++)
 		{
-			Touch touch1 = Input.GetTouch(i);
-			if (touch1.phase == TouchPhase.Began)
+			Touch touch = Input.GetTouch(i);
+			if (touch.phase == TouchPhase.Began)
 			{
 				posTou[i] = Input.GetTouch(i).position;
 				indexPos = i;
@@ -927,42 +927,42 @@ public class ButtonController : MonoBehaviour
 	/// slots 4 to 6 use another, and each slot plays "A" + slot + "0" on track 0 without looping. A
 	/// weapon name not listed here changes nothing.
 	/// </summary>
-	private void switchHand(int posClick2)
+	private void switchHand(int posClick)
 	{
 		if (PlayerPrefs.GetString("onehandname") == "M4A1")
 		{
-			if (posClick2 == 1)
+			if (posClick == 1)
 			{
 				stickControl.enableGunLeft1("437_L");
 				stickControl.enableGunRight1("437_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A10", false);
 			}
-			else if (posClick2 == 2)
+			else if (posClick == 2)
 			{
 				stickControl.enableGunLeft1("437_L");
 				stickControl.enableGunRight1("437_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A20", false);
 			}
-			else if (posClick2 == 3)
+			else if (posClick == 3)
 			{
 				stickControl.enableGunLeft1("437_L");
 				stickControl.enableGunRight1("437_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A30", false);
 			}
 
-			if (posClick2 == 4)
+			if (posClick == 4)
 			{
 				stickControl.enableGunLeft1("435_L");
 				stickControl.enableGunRight1("435_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A40", false);
 			}
-			else if (posClick2 == 5)
+			else if (posClick == 5)
 			{
 				stickControl.enableGunLeft1("435_L");
 				stickControl.enableGunRight1("435_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A50", false);
 			}
-			else if (posClick2 == 6)
+			else if (posClick == 6)
 			{
 				stickControl.enableGunLeft1("435_L");
 				stickControl.enableGunRight1("435_R");
@@ -971,38 +971,38 @@ public class ButtonController : MonoBehaviour
 		}
 		else if (PlayerPrefs.GetString("onehandname") == "AK-47")
 		{
-			if (posClick2 == 1)
+			if (posClick == 1)
 			{
 				stickControl.enableGunLeft1("Ak7_L");
 				stickControl.enableGunRight1("Ak7_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A10", false);
 			}
-			else if (posClick2 == 2)
+			else if (posClick == 2)
 			{
 				stickControl.enableGunLeft1("Ak7_L");
 				stickControl.enableGunRight1("Ak7_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A20", false);
 			}
-			else if (posClick2 == 3)
+			else if (posClick == 3)
 			{
 				stickControl.enableGunLeft1("Ak7_L");
 				stickControl.enableGunRight1("Ak7_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A30", false);
 			}
 
-			if (posClick2 == 4)
+			if (posClick == 4)
 			{
 				stickControl.enableGunLeft1("Ak5_L");
 				stickControl.enableGunRight1("Ak5_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A40", false);
 			}
-			else if (posClick2 == 5)
+			else if (posClick == 5)
 			{
 				stickControl.enableGunLeft1("Ak5_L");
 				stickControl.enableGunRight1("Ak5_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A50", false);
 			}
-			else if (posClick2 == 6)
+			else if (posClick == 6)
 			{
 				stickControl.enableGunLeft1("Ak5_L");
 				stickControl.enableGunRight1("Ak5_R");
@@ -1011,38 +1011,38 @@ public class ButtonController : MonoBehaviour
 		}
 		else if (PlayerPrefs.GetString("onehandname") == "M60")
 		{
-			if (posClick2 == 1)
+			if (posClick == 1)
 			{
 				stickControl.enableGunLeft1("517_L");
 				stickControl.enableGunRight1("517_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A10", false);
 			}
-			else if (posClick2 == 2)
+			else if (posClick == 2)
 			{
 				stickControl.enableGunLeft1("517_L");
 				stickControl.enableGunRight1("517_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A20", false);
 			}
-			else if (posClick2 == 3)
+			else if (posClick == 3)
 			{
 				stickControl.enableGunLeft1("517_L");
 				stickControl.enableGunRight1("517_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A30", false);
 			}
 
-			if (posClick2 == 4)
+			if (posClick == 4)
 			{
 				stickControl.enableGunLeft1("515_L");
 				stickControl.enableGunRight1("515_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A40", false);
 			}
-			else if (posClick2 == 5)
+			else if (posClick == 5)
 			{
 				stickControl.enableGunLeft1("515_L");
 				stickControl.enableGunRight1("515_R");
 				StickPlayer.GetComponent<SkeletonAnimation>().state.SetAnimation(0, "A50", false);
 			}
-			else if (posClick2 == 6)
+			else if (posClick == 6)
 			{
 				stickControl.enableGunLeft1("515_L");
 				stickControl.enableGunRight1("515_R");
@@ -1074,13 +1074,13 @@ public class ButtonController : MonoBehaviour
 		{
 			// A single tap plays the first slot followed by "0", e.g. slot 3 gives "30". "00"
 			// means no slot was stored, so no animation is started.
-			var namAni22 = String.Empty + pos1 + "0";
-			if (namAni22 != "00")
+			var animationName = String.Empty + pos1 + "0";
+			if (animationName != "00")
 			{
-				stickControl.StickAni(namAni22);
+				stickControl.StickAni(animationName);
 			}
 
-			print(namAni22);
+			print(animationName);
 			both = false;
 			pos1 = 0;
 			pos2 = 0;
