@@ -3,7 +3,6 @@ using System.Collections;
 using Spine;
 using UnityEngine;
 
-#pragma warning disable 162
 public class ButtonController : MonoBehaviour
 {
 	public bool[] click;
@@ -1188,4 +1187,3 @@ public class ButtonController : MonoBehaviour
 		}
 	}
 }
-#pragma warning disable 162
