@@ -55,7 +55,7 @@ public class ButtonController : MonoBehaviour
 
 	public GameObject[] buttonInModeSelect;
 
-	private GameManager GM1;
+	private GameManager GM;
 
 	private EnemySpin1 EC1;
 
@@ -189,7 +189,7 @@ public class ButtonController : MonoBehaviour
 		Hit5 = false;
 		Hit6 = false;
 
-		GM1 = gameManager.GetComponent<GameManager>();
+		GM = gameManager.GetComponent<GameManager>();
 		EC1 = EnemyAnimation[0].GetComponent<EnemySpin1>();
 		EC2 = EnemyAnimation[1].GetComponent<EnemySpin1>();
 		EC3 = EnemyAnimation[2].GetComponent<EnemySpin1>();
@@ -211,11 +211,11 @@ public class ButtonController : MonoBehaviour
 	{
 		countTouch();
 
-		GM1.ScoreLabel.GetComponent<UILabel>().text = "SCORE: " + GM1.getScore();
-		GM1.ScoreLabel1.GetComponent<UILabel>().text = "SCORE: " + GM1.getScore();
+		GM.ScoreLabel.GetComponent<UILabel>().text = "SCORE: " + GM.getScore();
+		GM.ScoreLabel1.GetComponent<UILabel>().text = "SCORE: " + GM.getScore();
 
 		// While the tutorial is running, misses are forced back to zero every frame.
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -281,14 +281,14 @@ public class ButtonController : MonoBehaviour
 
 	/// <summary>
 	/// Starts a round from the mode-select screen with the tutorial state reset (instruction 0).
-	/// PlayAgain repeats these steps but also calls GM1.resetGame first.
+	/// PlayAgain repeats these steps but also calls GM.resetGame first.
 	/// </summary>
 	public void PlayOnModeSelect()
 	{
-		GM1.instruction = 0;
+		GM.instruction = 0;
 		stickControl.PosittionWhenPlay();
-		GM1.stopEnemy = false;
-		GM1.ready = true;
+		GM.stopEnemy = false;
+		GM.ready = true;
 		soundManger.Laugh1.Stop();
 		soundManger.Laugh2.Stop();
 		PlayerPrefs.SetInt("CoinsEarnedInThisTurn", 0);
@@ -308,41 +308,41 @@ public class ButtonController : MonoBehaviour
 
 		soundManger.BGM.Stop();
 
-		GM1.myTime = 0;
-		GM1.t = 0;
-		GM1.coins = 0;
+		GM.myTime = 0;
+		GM.t = 0;
+		GM.coins = 0;
 		PlayScene.SetActive(true);
 		modeSelect.SetActive(false);
 		buttonInModeSelect[1].SetActive(false);
-		GM1.setScore(0);
+		GM.setScore(0);
 		PlayerCustom.SetActive(false);
 		container.SetActive(false);
 		GameOver.SetActive(false);
 		countMiss = 0;
 		// countMiss must be zeroed before CountMiss so all three markers return to white.
 		CountMiss();
-		GM1.Score.SetActive(false);
+		GM.Score.SetActive(false);
 
 
 		PlayerPrefs.SetInt("NumberPlay", PlayerPrefs.GetInt("NumberPlay") + 1);
 		PlayerPrefs.SetInt("CountToRate", PlayerPrefs.GetInt("CountToRate") + 1);
 
-		GM1.Score.SetActive(true);
-		GM1.XuatHienEnemy();
+		GM.Score.SetActive(true);
+		GM.XuatHienEnemy();
 		tutorial = true;
 		print("number play: " + PlayerPrefs.GetInt("NumberPlay"));
 	}
 
 	public void PlayAgain()
 	{
-		GM1.instruction = 0;
+		GM.instruction = 0;
 		stickControl.PosittionWhenPlay();
-		GM1.resetGame();
-		GM1.stopEnemy = false;
+		GM.resetGame();
+		GM.stopEnemy = false;
 		soundManger.Laugh1.Stop();
 		soundManger.Laugh2.Stop();
 		PlayerPrefs.SetInt("CoinsEarnedInThisTurn", 0);
-		GM1.ready = true;
+		GM.ready = true;
 		soundManger.gun[0].Play();
 		nameGun = PlayerPrefs.GetString("Bought");
 		for (int i = 0; i < soundManger.gun.Length; i++)
@@ -354,24 +354,24 @@ public class ButtonController : MonoBehaviour
 		}
 		soundManger.BGM.Stop();
 
-		GM1.myTime = 0;
-		GM1.t = 0;
-		GM1.coins = 0;
+		GM.myTime = 0;
+		GM.t = 0;
+		GM.coins = 0;
 		PlayScene.SetActive(true);
 		modeSelect.SetActive(false);
 		buttonInModeSelect[1].SetActive(false);
-		GM1.setScore(0);
+		GM.setScore(0);
 		PlayerCustom.SetActive(false);
 		container.SetActive(false);
 		GameOver.SetActive(false);
 		countMiss = 0;
 		CountMiss();
-		GM1.Score.SetActive(false);
+		GM.Score.SetActive(false);
 
 		PlayerPrefs.SetInt("NumberPlay", PlayerPrefs.GetInt("NumberPlay") + 1);
 		PlayerPrefs.SetInt("CountToRate", PlayerPrefs.GetInt("CountToRate") + 1);
-		GM1.Score.SetActive(true);
-		GM1.XuatHienEnemy();
+		GM.Score.SetActive(true);
+		GM.XuatHienEnemy();
 		tutorial = true;
 	}
 
@@ -381,16 +381,16 @@ public class ButtonController : MonoBehaviour
 	private IEnumerator delayStart()
 	{
 		yield return new WaitForSeconds(2);
-		GM1.ready = true;
-		GM1.FightLabel.SetActive(false);
+		GM.ready = true;
+		GM.FightLabel.SetActive(false);
 	}
 
 	public void StartGameAfterTutorial()
 	{
-		GM1.Score.SetActive(true);
-		GM1.Play();
-		GM1.FightLabel.SetActive(true);
-		GM1.InstLabel.SetActive(false);
+		GM.Score.SetActive(true);
+		GM.Play();
+		GM.FightLabel.SetActive(true);
+		GM.InstLabel.SetActive(false);
 
 
 		StartCoroutine(delayStart());
@@ -412,26 +412,26 @@ public class ButtonController : MonoBehaviour
 		switch (countMiss)
 		{
 			case 0:
-				GM1.Miss[2].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
-				GM1.Miss[1].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
-				GM1.Miss[0].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
+				GM.Miss[2].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
+				GM.Miss[1].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
+				GM.Miss[0].GetComponent<UISprite>().color = new Color(1, 1, 1, 1);
 				break;
 
 
 			case 1:
-				GM1.Miss[0].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
+				GM.Miss[0].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
 				break;
 
 
 			case 2:
-				GM1.Miss[1].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
+				GM.Miss[1].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
 				break;
 
 
 			case 3:
-				GM1.Miss[2].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
+				GM.Miss[2].GetComponent<UISprite>().color = new Color(1, 0.02352941f, 0.1019608f, 1);
 				StickFuController.current.WaitDie();
-				GM1.GameOverShadow.SetActive(true);
+				GM.GameOverShadow.SetActive(true);
 
 				PlayerPrefs.SetInt("NumberMissDie", PlayerPrefs.GetInt("NumberMissDie") + 1);
 				break;
@@ -480,7 +480,7 @@ public class ButtonController : MonoBehaviour
 	{
 		click[4] = true;
 		setAni(4);
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -508,7 +508,7 @@ public class ButtonController : MonoBehaviour
 		soundManger.Miss.Play();
 		Hand = 5;
 		ChooseHand();
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -532,7 +532,7 @@ public class ButtonController : MonoBehaviour
 		soundManger.Miss.Play();
 		Hand = 6;
 		ChooseHand();
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -554,7 +554,7 @@ public class ButtonController : MonoBehaviour
 		soundManger.Miss.Play();
 		Hand = 1;
 		ChooseHand();
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -576,7 +576,7 @@ public class ButtonController : MonoBehaviour
 		soundManger.Miss.Play();
 		Hand = 2;
 		ChooseHand();
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -599,7 +599,7 @@ public class ButtonController : MonoBehaviour
 		soundManger.Miss.Play();
 		Hand = 3;
 		ChooseHand();
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			countMiss = 0;
 		}
@@ -622,14 +622,14 @@ public class ButtonController : MonoBehaviour
 	/// </summary>
 	public void Shooted2()
 	{
-		if (GM1.instruction == 0)
+		if (GM.instruction == 0)
 		{
 			click[2] = true;
 			setAni(2);
 			Hit2 = true;
-			GM1.instruction = 1;
+			GM.instruction = 1;
 			tutorial = false;
-			PlayerPrefs.SetInt("Instruction", GM1.instruction);
+			PlayerPrefs.SetInt("Instruction", GM.instruction);
 			Time.timeScale = 1;
 			StartGameAfterTutorial();
 			EnemyAnimation[1].GetComponent<EnemySpin1>().EnemyDie();
@@ -650,7 +650,7 @@ public class ButtonController : MonoBehaviour
 				// Enemies score through their scoreEffect, which also picks the effect prefab. A
 				// value of 1 uses effectPrefab2[0], so scoreEffect must be between 1 and the array
 				// length. Thieves spawn no effect but still add EC2.scoreEffect.
-				if (!GM1.isThief[1])
+				if (!GM.isThief[1])
 				{
 					EnemyAnimation[1].GetComponent<EnemySpin1>().EnemyDie();
 					Instantiate(
@@ -660,13 +660,13 @@ public class ButtonController : MonoBehaviour
 				else
 				{
 					ThiefAnimation[1].GetComponent<thiefSpine1>().ThiefDie();
-					GM1.isThief[1] = false;
+					GM.isThief[1] = false;
 				}
-				GM1.setScore(GM1.getScore() + EC2.scoreEffect);
-				GM1.pos2 = false;
-				GM1.CalculateCoins();
-				// Extra spawns after a hit only start once GM1.myTime passes 4.
-				if (GM1.myTime > 4)
+				GM.setScore(GM.getScore() + EC2.scoreEffect);
+				GM.pos2 = false;
+				GM.CalculateCoins();
+				// Extra spawns after a hit only start once GM.myTime passes 4.
+				if (GM.myTime > 4)
 				{
 					RandomAppearAfterShoot();
 				}
@@ -689,7 +689,7 @@ public class ButtonController : MonoBehaviour
 
 			side = -1;
 			Hand = 1;
-			if (!GM1.isThief[0])
+			if (!GM.isThief[0])
 			{
 				EnemyAnimation[0].GetComponent<EnemySpin1>().EnemyDie();
 				Instantiate(
@@ -699,14 +699,14 @@ public class ButtonController : MonoBehaviour
 			else
 			{
 				ThiefAnimation[0].GetComponent<thiefSpine1>().ThiefDie();
-				GM1.isThief[0] = false;
+				GM.isThief[0] = false;
 			}
-			GM1.setScore(GM1.getScore() + EC1.scoreEffect);
-			GM1.pos1 = false;
+			GM.setScore(GM.getScore() + EC1.scoreEffect);
+			GM.pos1 = false;
 			ChooseHand();
-			GM1.CalculateCoins();
+			GM.CalculateCoins();
 
-			if (GM1.myTime > 4)
+			if (GM.myTime > 4)
 			{
 				RandomAppearAfterShoot();
 			}
@@ -722,14 +722,14 @@ public class ButtonController : MonoBehaviour
 			setAni(3);
 			soundManger.gun[soundIndex].Play();
 			PlayerPrefs.SetInt("NumberEnemyDefeated", PlayerPrefs.GetInt("NumberEnemyDefeated") + 1);
-			if (GM1.myTime > 4)
+			if (GM.myTime > 4)
 			{
 				RandomAppearAfterShoot();
 			}
 
 			side = -1;
 			Hand = 3;
-			if (!GM1.isThief[2])
+			if (!GM.isThief[2])
 			{
 				EnemyAnimation[2].GetComponent<EnemySpin1>().EnemyDie();
 				Instantiate(
@@ -739,12 +739,12 @@ public class ButtonController : MonoBehaviour
 			else
 			{
 				ThiefAnimation[2].GetComponent<thiefSpine1>().ThiefDie();
-				GM1.isThief[2] = false;
+				GM.isThief[2] = false;
 			}
-			GM1.setScore(GM1.getScore() + EC3.scoreEffect);
-			GM1.pos3 = false;
+			GM.setScore(GM.getScore() + EC3.scoreEffect);
+			GM.pos3 = false;
 			ChooseHand();
-			GM1.CalculateCoins();
+			GM.CalculateCoins();
 			Hit3 = true;
 		}
 	}
@@ -757,13 +757,13 @@ public class ButtonController : MonoBehaviour
 			setAni(4);
 			soundManger.gun[soundIndex].Play();
 			PlayerPrefs.SetInt("NumberEnemyDefeated", PlayerPrefs.GetInt("NumberEnemyDefeated") + 1);
-			if (GM1.myTime > 4)
+			if (GM.myTime > 4)
 			{
 				RandomAppearAfterShoot();
 			}
 			side = 1;
 			Hand = 4;
-			if (!GM1.isThief[3])
+			if (!GM.isThief[3])
 			{
 				EnemyAnimation[3].GetComponent<EnemySpin>().EnemyDie();
 				Instantiate(
@@ -773,12 +773,12 @@ public class ButtonController : MonoBehaviour
 			else
 			{
 				ThiefAnimation[3].GetComponent<thiefSpine>().ThiefDie();
-				GM1.isThief[3] = false;
+				GM.isThief[3] = false;
 			}
-			GM1.setScore(GM1.getScore() + EC4.scoreEffect);
-			GM1.pos4 = false;
+			GM.setScore(GM.getScore() + EC4.scoreEffect);
+			GM.pos4 = false;
 			ChooseHand();
-			GM1.CalculateCoins();
+			GM.CalculateCoins();
 			Hit4 = true;
 		}
 	}
@@ -791,16 +791,16 @@ public class ButtonController : MonoBehaviour
 			setAni(5);
 			soundManger.gun[soundIndex].Play();
 			PlayerPrefs.SetInt("NumberEnemyDefeated", PlayerPrefs.GetInt("NumberEnemyDefeated") + 1);
-			if (GM1.myTime > 4)
+			if (GM.myTime > 4)
 			{
 				RandomAppearAfterShoot();
 			}
 			side = 1;
 			Hand = 5;
-			GM1.pos5 = false;
+			GM.pos5 = false;
 			ChooseHand();
 
-			if (!GM1.isThief[4])
+			if (!GM.isThief[4])
 			{
 				EnemyAnimation[4].GetComponent<EnemySpin>().EnemyDie();
 				Instantiate(
@@ -810,10 +810,10 @@ public class ButtonController : MonoBehaviour
 			else
 			{
 				ThiefAnimation[4].GetComponent<thiefSpine>().ThiefDie();
-				GM1.isThief[4] = false;
+				GM.isThief[4] = false;
 			}
-			GM1.setScore(GM1.getScore() + EC5.scoreEffect);
-			GM1.CalculateCoins();
+			GM.setScore(GM.getScore() + EC5.scoreEffect);
+			GM.CalculateCoins();
 			Hit5 = true;
 		}
 	}
@@ -826,14 +826,14 @@ public class ButtonController : MonoBehaviour
 			setAni(6);
 			soundManger.gun[soundIndex].Play();
 			PlayerPrefs.SetInt("NumberEnemyDefeated", PlayerPrefs.GetInt("NumberEnemyDefeated") + 1);
-			if (GM1.myTime > 4)
+			if (GM.myTime > 4)
 			{
 				RandomAppearAfterShoot();
 			}
 			side = 1;
 			Hand = 6;
-			GM1.pos6 = false;
-			if (!GM1.isThief[5])
+			GM.pos6 = false;
+			if (!GM.isThief[5])
 			{
 				EnemyAnimation[5].GetComponent<EnemySpin>().EnemyDie();
 				Instantiate(
@@ -843,11 +843,11 @@ public class ButtonController : MonoBehaviour
 			else
 			{
 				ThiefAnimation[5].GetComponent<thiefSpine>().ThiefDie();
-				GM1.isThief[5] = false;
+				GM.isThief[5] = false;
 			}
 			ChooseHand();
-			GM1.setScore(GM1.getScore() + EC6.scoreEffect);
-			GM1.CalculateCoins();
+			GM.setScore(GM.getScore() + EC6.scoreEffect);
+			GM.CalculateCoins();
 			Hit6 = true;
 		}
 	}
@@ -1097,7 +1097,7 @@ public class ButtonController : MonoBehaviour
 		appear = UnityEngine.Random.Range(0, 2);
 		if (appear == 1)
 		{
-			GM1.XuatHienEnemy();
+			GM.XuatHienEnemy();
 		}
 		else
 			while (appear == 0)
@@ -1105,14 +1105,14 @@ public class ButtonController : MonoBehaviour
 				var x = UnityEngine.Random.Range(0, 4);
 				if (x == 2)
 				{
-					GM1.XuatHienEnemy();
+					GM.XuatHienEnemy();
 				}
 				else
 				{
 					var x2 = UnityEngine.Random.Range(0, 4);
 					if (x2 == 3)
 					{
-						GM1.XuatHienEnemy();
+						GM.XuatHienEnemy();
 					}
 				}
 				appear = 1;
@@ -1130,8 +1130,8 @@ public class ButtonController : MonoBehaviour
 	{
 		Time.timeScale = 0;
 		PausePopUp.SetActive(true);
-		GM1.ready = false;
-		GM1.stopEnemy = true;
+		GM.ready = false;
+		GM.stopEnemy = true;
 	}
 
 	/// <summary>
@@ -1141,9 +1141,9 @@ public class ButtonController : MonoBehaviour
 	{
 		Time.timeScale = 1;
 		PausePopUp.SetActive(false);
-		GM1.stopEnemy = false;
-		GM1.XuatHienEnemy();
-		GM1.ready = true;
+		GM.stopEnemy = false;
+		GM.XuatHienEnemy();
+		GM.ready = true;
 	}
 
 	private IEnumerator Resuming()
